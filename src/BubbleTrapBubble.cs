@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class BubbleTrapBubble : MonoBehaviour
+{
+    public float initialSpeed;
+    public float acceleration;
+    /// <summary>
+    /// Chosen once at spawn. Enemies that appear later are ignored.
+    /// </summary>
+    private Transform target;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        FindClosestEnemy();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // If there is no enemy, or the target was destroyed, Unity's null check stops the
+        // movement.
+        if (target == null) return;
+        Vector3 direction = (target.position - transform.position).normalized;
+        // Time.time counts from game start, not from spawn. With initialSpeed 2 and acceleration
+        // 0.5, at Time.time 10 the speed is 7 units/s.
+        float speed = initialSpeed + acceleration * Time.time;
+        transform.position += direction * (speed * Time.deltaTime);
+    }
+    
+    
+    void FindClosestEnemy()
+    {
+        float minDistance = Mathf.Infinity;
+        GameObject closest = null;
+
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemies");
+        foreach (GameObject enemy in enemies)
+        {
+            float distance = Vector3.Distance(transform.position, enemy.transform.position);
+            if (distance < minDistance)
+            {
+                minDistance = distance;
+                closest = enemy;
+            }
+        }
+
+        if (closest != null)
+        {
+            target = closest.transform;
+        }
+    }
+    
+}

@@ -1,0 +1,66 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class EnemyTakeDamage : MonoBehaviour, IDamageable
+{
+    [SerializeField] private float currentLife;
+
+    private Animator anim;//ANIMACION
+
+    private float lastDamageReceived;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim = GetComponent<Animator>();//ANIMACION
+    }
+
+    public void TakeDamage(float damage)
+    {
+        lastDamageReceived = damage;
+        currentLife -= damage;
+
+        // Death needs life below zero; exactly zero still lives.
+        if(currentLife < 0)
+        {
+            if(gameObject.name == "FinalBossCrab")
+            {
+                SoundManager.Instance.Play("BossDeath");
+                StartCoroutine(GoBackToMenu());
+            }
+            else if(gameObject.name == "CrabWITHShell" || gameObject.name == "CrabWITHOUTShell")
+            {
+                SoundManager.Instance.Play("CrabDeath");
+            }
+
+            anim.SetTrigger("Death");
+        }
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if(other.gameObject.CompareTag("BubbleShellShock"))
+        {
+            if(gameObject.name == "CrabWITHShell" || gameObject.name == "CrabBoss")
+            {
+                // The bubble deals half the last damage taken, e.g. 10 then 5. This call updates
+                // lastDamageReceived, so repeated bubbles give 2.5, then 1.25.
+                TakeDamage(lastDamageReceived / 2);
+            }
+        }
+    }
+
+    private IEnumerator GoBackToMenu()
+    {
+        yield return new WaitForSeconds(3f);
+        // After three seconds this loads the scene one build index before the active one.
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex - 1);
+    }
+
+    public void RemoveObject()//ANIMACION
+    {
+        Destroy(this.gameObject);
+    }
+}
