@@ -8,10 +8,12 @@ public class BubbleTrapBubble : MonoBehaviour
     /// Chosen once at spawn. Enemies that appear later are ignored.
     /// </summary>
     private Transform target;
+    private float spawnTime;
 
     // Start is called before the first frame update
     void Start()
     {
+        spawnTime = Time.time;
         FindClosestEnemy();
     }
 
@@ -22,9 +24,9 @@ public class BubbleTrapBubble : MonoBehaviour
         // movement.
         if (target == null) return;
         Vector3 direction = (target.position - transform.position).normalized;
-        // Time.time counts from game start, not from spawn. With initialSpeed 2 and acceleration
-        // 0.5, at Time.time 10 the speed is 7 units/s.
-        float speed = initialSpeed + acceleration * Time.time;
+        // The speed grows from the bubble's spawn. With initialSpeed 2 and acceleration 0.5, ten
+        // seconds after spawn the speed is 7 units/s.
+        float speed = initialSpeed + acceleration * (Time.time - spawnTime);
         transform.position += direction * (speed * Time.deltaTime);
     }
     

@@ -22,8 +22,7 @@ public class EnemyTakeDamage : MonoBehaviour, IDamageable
         lastDamageReceived = damage;
         currentLife -= damage;
 
-        // Death needs life below zero; exactly zero still lives.
-        if(currentLife < 0)
+        if(currentLife <= 0)
         {
             if(gameObject.name == "FinalBossCrab")
             {
@@ -43,7 +42,7 @@ public class EnemyTakeDamage : MonoBehaviour, IDamageable
     {
         if(other.gameObject.CompareTag("BubbleShellShock"))
         {
-            if(gameObject.name == "CrabWITHShell" || gameObject.name == "CrabBoss")
+            if(gameObject.name == "CrabWITHShell" || gameObject.name == "FinalBossCrab")
             {
                 // The bubble deals half the last damage taken, e.g. 10 then 5. This call updates
                 // lastDamageReceived, so repeated bubbles give 2.5, then 1.25.

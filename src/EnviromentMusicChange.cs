@@ -29,9 +29,8 @@ public class EnviromentMusicChange : MonoBehaviour
     public void ChangeMaterialToGreen()
     {
         time = timeMaterialLagMax;
-        // Green sets the red channel too. Only skyblue clears it.
         mat.SetFloat("_MaterialGreen", 1);
-        mat.SetFloat("_MaterialRed",1);
+        mat.SetFloat("_MaterialRed",0);
         mat.SetFloat("_MaterialSkyblue",0);
     }
     public void ChangeMaterialToRed()
