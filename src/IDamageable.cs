@@ -1,0 +1,7 @@
+/// <summary>
+/// Anything that loses life when hit.
+/// </summary>
+public interface IDamageable
+{
+    void TakeDamage(float damage);
+}
