@@ -28,7 +28,7 @@ public class PlayerTests : Play
         var dash = player.GetComponent<PlayerDashController>();
         Run("Dash");
         Assert.True(dash.isDashing);
-        Assert.Equal(new Vector3(15, 0, 0).x, player.GetComponent<Rigidbody>().velocity.x);
+        Assert.Equal(15f, player.GetComponent<Rigidbody>().velocity.x);
         Assert.Equal(1, Said("[audio] play PlayerDash"));
         Assert.Equal(1, Said("PlayerCharacter: Roll"));
         Run("10");

@@ -48,8 +48,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
     }
 
     public static class Physics
@@ -123,7 +121,6 @@ namespace UnityEngine
 
             var now = new HashSet<(Collider, Collider)>();
             var entered = new List<(Collider, Collider)>();
-            colliders = Colliders();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
@@ -167,7 +164,7 @@ namespace UnityEngine
                 }
                 if (inside || missed || near >= best) continue;
                 best = near;
-                hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                hitInfo = new RaycastHit { collider = c };
             }
             return hitInfo.collider != null;
         }
