@@ -44,9 +44,9 @@ public static class Program
         if (words.Length == 0 || words[0].StartsWith("#")) return false;
         if (words[0] == "click")
         {
-            var (type, method) = (words[1].Split('.')[0], words[1].Split('.')[1]);
-            var target = Engine.Active().Select(g => g.GetComponent(type)).First(c => c != null);
-            target.GetType().GetMethod(method).Invoke(target, null);
+            var typeAndMethod = words[1].Split('.');
+            var target = Engine.Active().Select(g => g.GetComponent(typeAndMethod[0])).First(c => c != null);
+            target.GetType().GetMethod(typeAndMethod[1]).Invoke(target, null);
             return true;
         }
         bool counted = int.TryParse(words[0], out int frames);

@@ -94,8 +94,8 @@ namespace UnityEngine
                 var v = rb.velocity;
                 if (rb.useGravity) v += gravity * Time.fixedDeltaTime;
                 var flat = new Vector3(v.x, 0, v.z);
-                if (rb.grounded) flat = flat.magnitude <= friction * 9.81f * Time.fixedDeltaTime ? Vector3.zero
-                    : flat - flat.normalized * (friction * 9.81f * Time.fixedDeltaTime);
+                float slowing = friction * -gravity.y * Time.fixedDeltaTime;
+                if (rb.grounded) flat = flat.magnitude <= slowing ? Vector3.zero : flat - flat.normalized * slowing;
                 v = new Vector3(flat.x, v.y, flat.z);
                 var d = v * Time.fixedDeltaTime;
                 rb.grounded = false;
