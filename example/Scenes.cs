@@ -105,7 +105,7 @@ public static class Scenes
         var boss = Crab("FinalBossCrab", 71, -2, "Armature_003_Boss_Attack", 100, 4, 20);
         var gate = Make("BossArena", 59, -2);
         Box(gate, 3, new Vector3(2, 6, 4), true);
-        Add<OSTLoop>(gate, "audioSource1", Track(gate, "Level1", 4, false), "audioSource2", Track(gate, "Level2", 60, true),
+        Add<OSTLoop>(gate, "audioSource1", Track(gate, "Level1", 12, false), "audioSource2", Track(gate, "Level2", 60, true),
             "audioSource3Boss", Track(gate, "Boss1", 3, false), "audioSource4Boss", Track(gate, "Boss2", 60, true), "CrabBoss", boss);
     }
 

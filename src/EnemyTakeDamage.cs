@@ -22,7 +22,8 @@ public class EnemyTakeDamage : MonoBehaviour, IDamageable
         lastDamageReceived = damage;
         currentLife -= damage;
 
-        if(currentLife <= 0)
+        // Only the hit that takes life to zero kills; later hits during the death animation don't.
+        if(currentLife <= 0 && currentLife + damage > 0)
         {
             if(gameObject.name == "FinalBossCrab")
             {

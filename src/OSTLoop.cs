@@ -40,8 +40,9 @@ public class OSTLoop : MonoBehaviour
     private void OnTriggerEnter(Collider other) {
         if(other.CompareTag("Player"))
         {
-            // Level tracks stop before the boss track starts. The fourth source waits for the
-            // third to finish.
+            // Level tracks stop before the boss track starts, and so does the wait for the second
+            // one. The fourth source waits for the third to finish.
+            StopAllCoroutines();
             audioSource1.Stop();
             audioSource2.Stop();
             

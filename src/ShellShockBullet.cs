@@ -16,9 +16,8 @@ public class ShellShockBullet : MonoBehaviour
             Destroy(other.gameObject);
             Destroy(gameObject);
         }
-
-        // This also runs when a layer-seven object is tagged "Enemies", so both blocks can fire.
-        if (other.gameObject.CompareTag("Enemies"))
+        // A layer-seven object tagged "Enemies" only breaks, so it explodes once.
+        else if (other.gameObject.CompareTag("Enemies"))
         {
             other.gameObject.GetComponent<EnemyTakeDamage>().TakeDamage(DamageValue);
             Explode();

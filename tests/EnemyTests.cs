@@ -18,6 +18,9 @@ public class EnemyTests : Play
         Assert.True(Said("CrabWITHOUTShell: Attack") >= 1);
         Assert.Equal(1, Said("[audio] play CrabAttack"));
         Assert.Equal(90f, player.GetComponent<PlayerTakeDamage>().currentLife);
+        // Staying in reach, the sound comes with each attack, not again while one plays.
+        Run("100");
+        Assert.Equal(Said("CrabWITHOUTShell: Attack"), Said("[audio] play CrabAttack"));
     }
 
     [Fact]
@@ -90,6 +93,9 @@ public class EnemyTests : Play
         Assert.Equal(0f, Life(crab));
         Assert.Equal(1, Said("CrabWITHOUTShell: Death"));
         Assert.True(Playing("CrabDeath"));
+        // A strike on the dying crab doesn't kill it again.
+        Run("15", "Fire1", "1");
+        Assert.Equal(1, Said("CrabWITHOUTShell: Death"));
         Run("100");
         Assert.Null(Find("CrabWITHOUTShell"));
 
@@ -114,7 +120,7 @@ public class EnemyTests : Play
         var ost = Object.FindObjectOfType<OSTLoop>();
         Assert.True(ost.audioSource1.isPlaying);
         Assert.Null(Find("FinalBossCrab"));
-        Run("210");
+        Run("610");
         Assert.True(ost.audioSource2.isPlaying && !ost.audioSource1.isPlaying);
         Put(player, 59, -2);
         Run("1");
@@ -123,5 +129,16 @@ public class EnemyTests : Play
         Assert.NotNull(Find("FinalBossCrab"));
         Run("160");
         Assert.True(ost.audioSource4Boss.isPlaying && !ost.audioSource3Boss.isPlaying);
+    }
+
+    [Fact]
+    public void EnteringTheArenaDuringTheFirstLevelTrackStartsNoSecond()
+    {
+        var player = Level();
+        var ost = Object.FindObjectOfType<OSTLoop>();
+        Put(player, 59, -2);
+        Run("10");
+        Assert.True(ost.audioSource3Boss.isPlaying);
+        Assert.False(ost.audioSource2.isPlaying);
     }
 }

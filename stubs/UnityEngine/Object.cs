@@ -140,6 +140,8 @@ namespace UnityEngine
             if (c.Next()) Engine.coroutines.Add(c);
             return c;
         }
+
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Coroutine
